@@ -1,3 +1,4 @@
+using System;
 using System.Runtime.InteropServices;
 
 namespace ScanDemo
@@ -31,6 +32,19 @@ namespace ScanDemo
     }
 
     /// <summary>
+    /// One scanned image as the native library hands it over: wWid x wHei pixels at 1 bit a pixel,
+    /// wWidBy bytes a row, the rows at pIm. The layout must match the native struct.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential)]
+    public struct CyberImg
+    {
+        public ushort wWid;
+        public ushort wHei;
+        public ushort wWidBy;
+        public IntPtr pIm;
+    }
+
+    /// <summary>
     /// Every import and callback delegate uses Cdecl. The convention must match on both sides or
     /// the stack is corrupted.
     /// </summary>
@@ -55,7 +69,7 @@ namespace ScanDemo
         /// steps is marshalled in and out, so the native side may write back into it. numSteps is
         /// its element count.
         /// </summary>
-        [DllImport("CyberSC.dll", CallingConvention = CallingConvention.Cdecl)]
+        [DllImport("CyberSc.dll", CallingConvention = CallingConvention.Cdecl)]
         public static extern int ScSetupPartScan([In, Out] int[] steps, int numSteps, ScanPartDataCallback fpPartScan);
 
         [DllImport("CyberSc.dll", CallingConvention = CallingConvention.Cdecl)]
