@@ -153,7 +153,12 @@ namespace ScanDemo
 
         void ErrorMessage(int error, int type)
         {
-
+            // The driver may call this from its own thread. BeginInvoke shows the box on the UI
+            // thread without holding the driver until the box is closed.
+            this.BeginInvoke(new Action(() =>
+            {
+                MessageBox.Show("Scanner error " + error + ", type " + type);
+            }));
         }
     }
 }

@@ -61,6 +61,13 @@ namespace ScanDemo.Tests
         }
 
         [Fact]
+        public void FullScan_WithoutSheet_ShowsTheError()
+        {
+            Open();
+            Assert.Equal("Scanner error 1, type 1", CloseNextMessageBox(() => Click("StartScnBtn")));
+        }
+
+        [Fact]
         public void PartScan_ShowsFirstStripAndQueuesTheRest()
         {
             Open();
