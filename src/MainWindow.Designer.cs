@@ -21,6 +21,11 @@ namespace ScanDemo
             {
                 components.Dispose();
             }
+            if (disposing)
+            {
+                // A running fake CPU load ends with the window; its threads would keep the process alive.
+                m_cputEater.Stop();
+            }
             base.Dispose(disposing);
         }
 

@@ -76,7 +76,9 @@ namespace ScanDemo
         {
             // Dequeue throws on an empty queue. The button is enabled only while the queue holds
             // images.
+            Image shown = scanedImage.Image;
             scanedImage.Image = m_images.Dequeue();
+            shown.Dispose();
             nextImageBtn.Enabled = m_images.Count > 0;
         }
 
@@ -132,6 +134,7 @@ namespace ScanDemo
                 // trigger the actual callback in the context of the UI thread
                 this.ReciveImage(new Bitmap(image));
             }));
+            image.Dispose();
 
         }
 
@@ -146,6 +149,7 @@ namespace ScanDemo
                 // trigger the actual callback in the context of the UI thread
                 this.ReciveImage(new Bitmap(image));
             }));
+            image.Dispose();
 
             // keep scanning by returning true continue
             return true;

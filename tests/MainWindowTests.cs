@@ -116,6 +116,10 @@ namespace ScanDemo.Tests
             Assert.True(running());
             Click("loadBtn");
             Assert.False(running());
+            // Closing the window during a load stops it, or its threads keep the process alive.
+            Click("loadBtn");
+            m_form.Close();
+            Assert.False(running());
         }
 
         void Open()
