@@ -26,7 +26,7 @@ enum { TYPE_FULL = 1, TYPE_PART = 2 };
 
 static ScanDataCallback fullImage;
 static ErrorReportCallback errorReport;
-static int resolution, device, light, ready;
+static int ready;
 
 /* Reads a header number of a PBM, skipping white space and comments; -1 when there is none. */
 static int readNumber(FILE *f)
@@ -93,9 +93,10 @@ int ScSCalibrate(int step, int param)
     {
     case CV_CAL_PAPER:
         return path && access(path, F_OK) == 0;
-    case CV_CAL_SET_RESO: resolution = param; return 1;
-    case CV_CAL_SET_DEV: device = param; return 1;
-    case CV_CAL_SET_LIGHT: light = param; return 1;
+    case CV_CAL_SET_RESO:
+    case CV_CAL_SET_DEV:
+    case CV_CAL_SET_LIGHT:
+        return 1;
     case CV_CAL_STARTSCAN: ready = 1; return 1;
     case CV_CAL_STOPSCAN: ready = 0; return 1;
     case CV_CAL_FORCESCAN:
