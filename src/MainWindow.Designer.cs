@@ -24,7 +24,7 @@ namespace ScanDemo
             if (disposing)
             {
                 // A running fake CPU load ends with the window; its threads would keep the process alive.
-                m_cputEater.Stop();
+                m_cpuEater.Stop();
             }
             base.Dispose(disposing);
         }

@@ -19,7 +19,7 @@ namespace ScanDemo
         CyberCs.ScanPartDataCallback m_partImage;
         CyberCs.ErrorReportCallback m_errorReport;
 
-        private CpuEater m_cputEater = new CpuEater();
+        private CpuEater m_cpuEater = new CpuEater();
         Queue<Image> m_images;
 
         public MainWindow()
@@ -99,13 +99,13 @@ namespace ScanDemo
         private void loadBtn_Click(object sender, EventArgs e)
         {
             // Each click toggles the CPU load on or off.
-            if( m_cputEater.IsRunning )
+            if( m_cpuEater.IsRunning )
             {
-                m_cputEater.Stop();
+                m_cpuEater.Stop();
             }
             else
             {
-                m_cputEater.Run();
+                m_cpuEater.Run();
             }
         }
 

@@ -110,7 +110,7 @@ namespace ScanDemo.Tests
         public void FakeCpuLoad_ClickStartsThenStops()
         {
             Open();
-            object eater = Field<object>("m_cputEater");
+            object eater = Field<object>("m_cpuEater");
             Func<bool> running = () => (bool)eater.GetType().GetProperty("IsRunning").GetValue(eater);
             Click("loadBtn");
             Assert.True(running());
