@@ -58,7 +58,7 @@ namespace ScanDemo
         /// <summary>
         /// This runs only on the UI thread, through Invoke from the scan callbacks.
         /// </summary>
-        void ReciveImage(Bitmap image)
+        void ReceiveImage(Bitmap image)
         {
             // show the first image right away, queue the rest
             if (scanedImage.Image == null)
@@ -132,7 +132,7 @@ namespace ScanDemo
             this.Invoke(new Action(() =>
             {
                 // trigger the actual callback in the context of the UI thread
-                this.ReciveImage(new Bitmap(image));
+                this.ReceiveImage(new Bitmap(image));
             }));
             image.Dispose();
 
@@ -147,7 +147,7 @@ namespace ScanDemo
             this.Invoke(new Action(() =>
             {
                 // trigger the actual callback in the context of the UI thread
-                this.ReciveImage(new Bitmap(image));
+                this.ReceiveImage(new Bitmap(image));
             }));
             image.Dispose();
 
