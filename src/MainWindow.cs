@@ -125,7 +125,7 @@ namespace ScanDemo
         void ScanData(ref CyberImg img)
         {
             // receive image data from the scanner
-            Bitmap image = new Bitmap((int)img.wWid, (int)img.wHei, (int)img.wWidBy, System.Drawing.Imaging.PixelFormat.Format1bppIndexed, img.pIm);
+            Bitmap image = new Bitmap(img.wWid, img.wHei, img.wWidBy, System.Drawing.Imaging.PixelFormat.Format1bppIndexed, img.pIm);
 
             // The first Bitmap only wraps img.pIm. Invoke waits for the UI thread, so the copy
             // made by new Bitmap(image) is finished before this callback returns to native code.
@@ -141,7 +141,7 @@ namespace ScanDemo
         bool ScanPartData(ref CyberImg img)
         {
             // receive image data from the scanner
-            Bitmap image = new Bitmap((int)img.wWid, (int)img.wHei, (int)img.wWidBy, System.Drawing.Imaging.PixelFormat.Format1bppIndexed, img.pIm);
+            Bitmap image = new Bitmap(img.wWid, img.wHei, img.wWidBy, System.Drawing.Imaging.PixelFormat.Format1bppIndexed, img.pIm);
 
             // This follows the same copy-before-return rule as ScanData.
             this.Invoke(new Action(() =>
